@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class moregamesBtn : MonoBehaviour 
+{
+	GameObject count;
+	GUIText countext;
+
+	public moregamesBtn(){}
+	
+	GUITexture notification;
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	/// <summary>
+	/// Fires only if this object has a collider.
+	/// </summary>
+	void OnMouseDown()
+	{
+		GameConfigs2015.moreGames();
+		
+	}
+	
+	
+}
