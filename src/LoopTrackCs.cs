@@ -198,7 +198,7 @@ public class LoopTrackCs : MonoBehaviour
                 {
                     //Load the MyCharacter and disable player Controlls:
                     GameObject opponentObj = Instantiate(Resources.Load(charName)) as GameObject;
-                    if (!GameConfigs2015.isAIActivated)
+                    if (!gameConfigs.isAIActivated)
                     {
                         ((PlyerMStright)opponentObj.GetComponent<PlyerMStright>()).enabled = false;
                         ((Opponent)opponentObj.GetComponent<Opponent>()).enabled = true;
@@ -308,7 +308,7 @@ public class LoopTrackCs : MonoBehaviour
         foreach (string key in MironoMultiManager.mee.allPlayersDict.Keys)
         {
             BasePlayerForMulti bplayerForMulti;
-            if (GameConfigs2015.isAIActivated)
+            if (gameConfigs.isAIActivated)
             {
                 bplayerForMulti = MironoMultiManager.mee.allPlayersDict[key] as AIPlayerController;
             }
@@ -431,7 +431,7 @@ public class LoopTrackCs : MonoBehaviour
             else
             {
                 printMy.printMyResult("It is MultiPlayer dont randomize themes");
-                if (GameConfigs2015.isAIActivated)
+                if (gameConfigs.isAIActivated)
                 {
                     randomTheme = UnityEngine.Random.Range(MinRandomRange, MaxRandomRange);
                 }

@@ -15,6 +15,7 @@ public class MenuPage : MonoBehaviourGUI
 		/// it outlives scene reloads.
 		/// </summary>
 		public static bool isSinglePlayer=true;
+		public static bool IsFBPopupOpened;
 
 
 		public GameObject title,NinjaTitle,Player,FBShare,Achievments,playBtn;
@@ -100,7 +101,7 @@ public class MenuPage : MonoBehaviourGUI
 				// Needs the Android Java bridge; AndroidJavaClass works only in an Android player.
 				gameConfigs.jo = new AndroidJavaClass ("com.example.passmsg.MainActivity");
 				string refe = gameConfigs.jo.CallStatic<string> ("getReferrernow");
-				GameConfigs2015.mee.myreferrer (refe);
+				gameConfigs.mee.myreferrer (refe);
 			
 		titleEffect();
 		StartCoroutine(PlayAudio());

@@ -234,7 +234,7 @@ public class levelFail : MonoBehaviour
 	void Update()
 	{
 		// Taps are ignored while the Facebook popup is open.
-		if(MainMenu.IsFBPopupOpened){return;}
+		if(MenuPage.IsFBPopupOpened){return;}
 		
 		if(Input.GetMouseButtonDown(0))
 		{
@@ -261,7 +261,7 @@ public class levelFail : MonoBehaviour
 				}
 				if(hit.transform.name=="mg"){
 					SoundManager.Instance.PlayAudioClip(popsSound);
-					GameConfigs2015.moreGames();
+					gameConfigs.moreGames();
 				}
 					
 				

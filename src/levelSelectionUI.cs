@@ -11,7 +11,7 @@ public class levelSelectionUI : MonoBehaviour
     void Update()
     {
 
-        if (MainMenu.IsFBPopupOpened)
+        if (MenuPage.IsFBPopupOpened)
             return;
 
         if (Input.GetMouseButtonDown(0))
@@ -26,7 +26,7 @@ public class levelSelectionUI : MonoBehaviour
                     if (SliderControlHorizontal.mee)
                         SliderControlHorizontal.mee.HideMe();
 
-                    BalaMultiManager.mee.gotoGameMode();
+                    MironoMultiManager.mee.gotoGameMode();
                 }
                 if (hit.transform.name == "charSelection")
                 {                    
@@ -81,7 +81,7 @@ public class levelSelectionUI : MonoBehaviour
   
     void gotoGamesingle()
     {
-        if (MainMenu.IsFBPopupOpened)
+        if (MenuPage.IsFBPopupOpened)
             return;
 
         if (SliderControlHorizontal.mee)
@@ -96,7 +96,7 @@ public class levelSelectionUI : MonoBehaviour
 
     public void closePop()
     {
-        if (MainMenu.IsFBPopupOpened)
+        if (MenuPage.IsFBPopupOpened)
             return;
         missionsScript.mee.closeMissionPop(true);
         

@@ -17,7 +17,7 @@ public class moregamesBtn : MonoBehaviour
 	/// </summary>
 	void OnMouseDown()
 	{
-		GameConfigs2015.moreGames();
+		gameConfigs.moreGames();
 		
 	}
 	
