@@ -222,6 +222,7 @@ public class LoopTrackCs : MonoBehaviour
                     }
                     else
                     {
+                        opponentObj.GetComponent<AIPlayerController>().enabled = true;
                         opponentObj.GetComponent<AIPlayerController>().currentIndex = 1;
 
                         Vector3 tempV = new Vector3(playerStartPos.transform.position.x + 7, playerStartPos.position.y, playerStartPos.position.z);

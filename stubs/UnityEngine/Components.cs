@@ -36,10 +36,12 @@ namespace UnityEngine
 		public Shader shader;
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
+		public Texture mainTexture;
 		public Dictionary<string, object> values = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTextureOffset = source.mainTextureOffset; values = new Dictionary<string, object>(source.values); name = source.name; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTextureOffset = source.mainTextureOffset; mainTexture = source.mainTexture; values = new Dictionary<string, object>(source.values); name = source.name; }
 		public void SetFloat(string name, float value) { values[name] = value; }
+		public void SetTextureOffset(string name, Vector2 offset) { if (name == "_MainTex") mainTextureOffset = offset; else values[name] = offset; }
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 	}
 	public class Texture : Object { }

@@ -79,9 +79,23 @@ namespace UnityEngine
 			pendingLevel = null;
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
 			Application.loadedLevelName = level;
-			if (SceneBuilder != null) SceneBuilder(level);
+			if (SceneBuilder != null) Build(() => SceneBuilder(level));
 			foreach (MonoBehaviour b in Live()) Send(b, "OnLevelWasLoaded", Application.loadedLevel);
 		}
+
+		internal static bool loading;
+		/// <summary>Host: makes objects as a scene load does: scripts wake only once all of them are there and set up.</summary>
+		public static void Build(Action build)
+		{
+			loading = true;
+			try { build(); } finally { loading = false; }
+			foreach (GameObject g in objects.Where(g => g.activeInHierarchy).ToList())
+				foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+					if (!b.awoken && g.activeInHierarchy) Wake(b);
+		}
+
+		/// <summary>Host: the first object of the scene with this name, active or not.</summary>
+		public static GameObject Find(string name) { return objects.FirstOrDefault(g => g.name == name); }
 
 		static bool Alive(MonoBehaviour b) { return b && b.enabledField && b.gameObject.activeInHierarchy; }
 		static List<MonoBehaviour> Live() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabledField).ToList(); }
@@ -129,7 +143,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
 			{
 				coroutines.RemoveAll(c => c.owner == b);
-				if (b.enabledField && b.awoken) Send(b, "OnDisable");
+				if (b.enabledField && b.awoken && !loading) Send(b, "OnDisable");
 			}
 			foreach (Transform t in g.transform.children.ToList()) if (t.gameObject.activeSelfField) Deactivate(t.gameObject);
 			bodiesChanged = true;

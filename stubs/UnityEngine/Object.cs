@@ -82,7 +82,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (value == activeSelfField) return;
-			if (value) { activeSelfField = true; if (activeInHierarchy) Engine.Activate(this); }
+			if (value) { activeSelfField = true; if (activeInHierarchy && !Engine.loading) Engine.Activate(this); }
 			else { if (activeInHierarchy) Engine.Deactivate(this); activeSelfField = false; }
 		}
 
@@ -92,16 +92,19 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			if (type == typeof(Rigidbody) || type == typeof(Collider) || type.IsSubclassOf(typeof(Collider))) Engine.bodiesChanged = true;
-			if (c is MonoBehaviour mb && activeInHierarchy) Engine.Wake(mb);
+			if (c is MonoBehaviour mb && activeInHierarchy && !Engine.loading) Engine.Wake(mb);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(string className) { return AddComponent(Type.GetType("UnityEngine." + className)); }
+		public GameObject gameObject { get { return this; } }
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && c); }
 		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => c).ToArray(); }
 		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
+		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren<Component>().Where(type.IsInstanceOfType).ToArray(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
 			var list = new List<T>();
@@ -124,6 +127,7 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
+		public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -153,6 +157,7 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
+		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
 		public Renderer renderer { get { return gameObject.renderer; } }
@@ -177,7 +182,7 @@ namespace UnityEngine
 				if (value == enabledField) return;
 				enabledField = value;
 				MonoBehaviour mb = this as MonoBehaviour;
-				if (mb && mb.awoken && gameObject.activeInHierarchy) Engine.Send(mb, value ? "OnEnable" : "OnDisable");
+				if (mb && mb.awoken && gameObject.activeInHierarchy && !Engine.loading) Engine.Send(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
 	}
@@ -238,6 +243,7 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
+		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 

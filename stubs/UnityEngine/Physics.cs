@@ -163,6 +163,13 @@ namespace UnityEngine
 			return new Vector3((2 * vx - 1) * h * aspect, (2 * vy - 1) * h, z);
 		}
 		public Vector3 ViewportToWorldPoint(Vector3 position) { return transform.position + transform.rotation * Local(position.x, position.y, position.z); }
+		/// <summary>Host: where a world point shows on the screen, z its distance in front of the camera.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float h = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * l.z;
+			return new Vector3((l.x / (h * aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, l.z);
+		}
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			float vx = position.x / Screen.width, vy = position.y / Screen.height;

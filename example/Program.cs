@@ -1,0 +1,17 @@
+// The start: plays the engine's part. It builds each scene the game loads, runs frames of game
+// time and reads the player's input as typed lines.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Start(name => Console.WriteLine("== scene " + name));
+		Console.WriteLine("Commands: tap NAME, swipe left|right|up|down, key KEYCODE, wait SECONDS, show NAME, prefs, recv SENDER TEXT, invite SENDER, quit");
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+			Console.WriteLine(Player.Do(line));
+	}
+}
