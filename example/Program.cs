@@ -6,9 +6,10 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	/// <summary>Starts at the splash, or at the scene named by the first argument.</summary>
+	public static void Main(string[] args)
 	{
-		Scenes.Start(name => Console.WriteLine("== scene " + name));
+		Scenes.Start(name => Console.WriteLine("== scene " + name), args.Length > 0 ? args[0] : "Splash");
 		Console.WriteLine("Commands: tap NAME, swipe left|right|up|down, key KEYCODE, wait SECONDS, show NAME, prefs, recv SENDER TEXT, invite SENDER, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

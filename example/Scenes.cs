@@ -9,12 +9,12 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>Starts the game as the player does: prefabs registered, then the splash scene.</summary>
-	public static void Start(Action<string> onLoad = null)
+	public static void Start(Action<string> onLoad = null, string first = "Splash")
 	{
 		Engine.Reset();
 		Engine.SceneBuilder = name => { if (onLoad != null) onLoad(name); Build(name); };
-		Engine.Build(Prefabs);
-		Engine.Load("Splash");
+		Engine.Build(() => Prefabs());
+		Engine.Load(first);
 	}
 
 	public static void Build(string name)
@@ -30,11 +30,38 @@ public static partial class Scenes
 			case "LevelSelection": LevelSelection(); break;
 			case "LoadingScene": LoadingScene(); break;
 			case "Game_Single": case "Game": Game(); break;
-			default: Make("Main Camera").AddComponent<Camera>(); break;
+			default: Behaviours(name); break;
 		}
 	}
 
 	static int slot;
+
+	static partial void Prefabs();
+	static partial void Menu();
+	static partial void GameMode();
+	static partial void CharacterSelection();
+	static partial void Store();
+	static partial void LevelSelection();
+	static partial void LoadingScene();
+	static partial void Game();
+	static partial void Behaviours(string level);
+
+	/// <summary>The splash, with the managers that the game keeps across loads.</summary>
+	static void Splash()
+	{
+		UICamera();
+		Make("Splash").AddComponent<Wait>();
+		Make("gameConfigs").AddComponent<gameConfigs>();
+		Make("MironoMultiManager").AddComponent<MironoMultiManager>();
+		Make("InitializeParseUser").AddComponent<InitializeParseUser>();
+		Make("BGSoundManager").AddComponent<BGSoundManager>();
+		Make("SoundManager").AddComponent<SoundManager>();
+		PopupManager popups = Make("PopupManager").AddComponent<PopupManager>();
+		GameObject[] p = Many("", 5, popups.transform);
+		string[] names = { "blurBoard", "joiningRoom", "waitingPop", "waitingPopClose", "loadingAnim" };
+		for (int i = 0; i < 5; i++) { p[i].name = names[i]; p[i].SetActive(false); }
+		popups.blurBoard = p[0]; popups.joiningRoom = p[1]; popups.waitingPop = p[2]; popups.waitingPopClose = p[3]; popups.loadingAnim = p[4];
+	}
 
 	public static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
 	{
