@@ -83,6 +83,8 @@ public static class Player
 		GameObject g = GameObject.Find(name) ?? Engine.Find(name);
 		if (!g) return "no " + name;
 		var s = new StringBuilder(g.name + (g.activeInHierarchy ? " (active)" : " (inactive)") + " at " + g.transform.position);
+		if (g.transform.rotation != Quaternion.identity) s.Append(" turned " + g.transform.eulerAngles);
+		if (g.transform.localScale != Vector3.one) s.Append(" scale " + g.transform.localScale);
 		TextMesh tm = g.GetComponent<TextMesh>();
 		if (tm) s.Append(" text \"" + tm.text + "\"");
 		GUIText gt = g.GetComponent<GUIText>();

@@ -130,7 +130,7 @@ namespace UnityEngine
 		internal static void Wake(MonoBehaviour b)
 		{
 			if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
-			if (b.enabledField && b) Send(b, "OnEnable");
+			if (b.enabledField && b && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
 		}
 		internal static void Activate(GameObject g)
 		{

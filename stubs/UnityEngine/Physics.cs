@@ -96,10 +96,12 @@ namespace UnityEngine
 				r.position += r.velocity * dt;
 			}
 			var now = new HashSet<KeyValuePair<Collider, Collider>>();
-			foreach (Collider a in all.Where(c => c.attachedRigidbody))
+			var box = all.ToDictionary(c => c, c => c.bounds);
+			var body = all.ToDictionary(c => c, c => c.attachedRigidbody);
+			foreach (Collider a in all.Where(c => body[c]))
 				foreach (Collider b in all)
 				{
-					if (a == b || a.attachedRigidbody == b.attachedRigidbody || !a.bounds.Intersects(b.bounds)) continue;
+					if (a == b || body[a] == body[b] || !box[a].Intersects(box[b])) continue;
 					var pair = new KeyValuePair<Collider, Collider>(a, b);
 					if (now.Contains(new KeyValuePair<Collider, Collider>(b, a))) continue;
 					now.Add(pair);
@@ -110,7 +112,7 @@ namespace UnityEngine
 						Notify(b, a, first ? "OnTriggerEnter" : "OnTriggerStay", a);
 						continue;
 					}
-					if (!b.attachedRigidbody) PushOut(a, b);
+					if (!body[b]) { PushOut(a, b); box[a] = a.bounds; }
 					if (first)
 					{
 						Notify(a, b, "OnCollisionEnter", new Collision { collider = b });
