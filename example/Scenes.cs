@@ -58,8 +58,10 @@ public static partial class Scenes
 		Make("SoundManager").AddComponent<SoundManager>();
 		PopupManager popups = Make("PopupManager").AddComponent<PopupManager>();
 		GameObject[] p = Many("", 5, popups.transform);
-		string[] names = { "blurBoard", "joiningRoom", "waitingPop", "waitingPopClose", "loadingAnim" };
+		string[] names = { "blurBoard", "joiningRoom", "waitingPop", "waitingClose", "loadingAnim" };
 		for (int i = 0; i < 5; i++) { p[i].name = names[i]; p[i].SetActive(false); }
+		p[3].transform.localPosition = new Vector3(7, -4, -1);
+		p[3].AddComponent<BoxCollider>();
 		popups.blurBoard = p[0]; popups.joiningRoom = p[1]; popups.waitingPop = p[2]; popups.waitingPopClose = p[3]; popups.loadingAnim = p[4];
 	}
 

@@ -57,6 +57,12 @@ public class storeTween : MonoBehaviour
             PlayerPrefs.SetInt("ShareDone2", 0);
     }
 
+    // A gone store must not credit a later consume again.
+    void OnDisable()
+    {
+        GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+    }
+
     private void consumePurchaseSucceededEvent(GooglePurchase obj)
     {
         checkWithProductId(obj.productId);
