@@ -52,7 +52,7 @@ public static class Player
 		{
 			Vector3 p = cam.WorldToScreenPoint(col.bounds.center);
 			RaycastHit hit;
-			if (p.z > 0 && Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.collider.transform.IsChildOfOrSelf(target.transform))
+			if (p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height && Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.collider.transform.IsChildOfOrSelf(target.transform))
 				return new Vector3(p.x, p.y, 0);
 		}
 		return null;

@@ -21,7 +21,7 @@ namespace UnityEngine
 	{
 		public float speed = 1;
 		public string state;
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		[NonSerialized] Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void Play(string stateName) { state = stateName; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }

@@ -49,7 +49,7 @@ namespace UnityEngine
 				if (!b.started && Alive(b)) { b.started = true; Send(b, "Start"); }
 			if (Time.deltaTime > 0)
 			{
-				foreach (MonoBehaviour b in Live()) if (Alive(b)) Send(b, "FixedUpdate");
+				foreach (MonoBehaviour b in Live()) if (Alive(b) && b.started) Send(b, "FixedUpdate");
 				Physics.Step(Time.deltaTime);
 			}
 			if (Input.GetMouseButtonDown(0) && Camera.main)
@@ -58,11 +58,11 @@ namespace UnityEngine
 				if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
 					SendAll(hit.collider.gameObject, "OnMouseDown");
 			}
-			foreach (MonoBehaviour b in Live()) if (Alive(b)) Send(b, "Update");
+			foreach (MonoBehaviour b in Live()) if (Alive(b) && b.started) Send(b, "Update");
 			RunInvokes();
 			RunCoroutines();
-			foreach (MonoBehaviour b in Live()) if (Alive(b)) Send(b, "LateUpdate");
-			foreach (MonoBehaviour b in Live()) if (Alive(b)) Send(b, "OnGUI");
+			foreach (MonoBehaviour b in Live()) if (Alive(b) && b.started) Send(b, "LateUpdate");
+			foreach (MonoBehaviour b in Live()) if (Alive(b) && b.started) Send(b, "OnGUI");
 			foreach (var d in destroyQueue.Where(d => d.Value <= Time.time).ToList())
 			{
 				destroyQueue.Remove(d);
