@@ -44,10 +44,9 @@ public static partial class Scenes
 		Camera ui = UICamera("UICamera");
 		ui.tag = "Untagged";
 		ui.depth = 1;
-		// Far off and looking back along z, so that the run lies behind it.
-		Transform hud = Make("HUD", null, 0, 1000, -1010).transform;
+		// Far above the run, so that its rays pass over it.
+		Transform hud = Make("HUD", null, 0, 1000, -990).transform;
 		ui.transform.position = new Vector3(0, 1000, -1000);
-		ui.transform.rotation = hud.rotation = Quaternion.Euler(0, 180, 0);
 
 		LoopTrackCs lt = Make("LoopTrack").AddComponent<LoopTrackCs>();
 		lt.track1 = new LoopTrackCs.Tracks();
