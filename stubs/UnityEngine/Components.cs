@@ -13,7 +13,6 @@ namespace UnityEngine
 		public float volume = 1;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
 	}
 	public class AudioListener : Behaviour { public static float volume = 1; }
 
@@ -78,8 +77,6 @@ namespace UnityEngine
 		public int subMeshCount { get { return submeshes.Count; } set { while (submeshes.Count < value) submeshes.Add(new int[0]); submeshes.RemoveRange(value, submeshes.Count - value); } }
 		public int[] triangles { get { return submeshes[0]; } set { submeshes = new List<int[]> { value }; } }
 		public int[] GetTriangles(int submesh) { return submeshes[submesh]; }
-		public void SetTriangles(int[] triangles, int submesh) { submeshes[submesh] = triangles; }
-		public void Clear() { vertices = normals = new Vector3[0]; uv = new Vector2[0]; submeshes = new List<int[]> { new int[0] }; }
 	}
 	public class MeshFilter : Component
 	{
@@ -96,11 +93,10 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
-		public Texture texture;
 		public Color color = Color.white;
 	}
 
-	public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
+	public class Light : Behaviour { }
 	public class ParticleEmitter : Component { public bool emit = true; }
 
 	public static class QualitySettings { public static int antiAliasing; public static BlendWeights blendWeights; }

@@ -303,10 +303,7 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get { return Engine.Levels.IndexOf(loadedLevelName); } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
-		public static void LoadLevel(int index) { LoadLevel(Engine.Levels[index]); }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Quit"); }
 	}
 
 	public static class Resources
@@ -332,25 +329,17 @@ namespace UnityEngine
 	{
 		public static Action<string> Output = Console.WriteLine;
 		public static void Log(object message) { Output(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) { object v; return prefs.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0) { object v; return prefs.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { object v; return prefs.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
-		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 		/// <summary>Host: every saved key and value, for the player's `prefs` command.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return prefs.OrderBy(p => p.Key); } }
 	}
@@ -402,10 +391,7 @@ namespace UnityEngine
 	{
 		static bool In(Rect r) { return r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)); }
 		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static bool Button(Rect position, string text) { return Input.GetMouseButtonDown(0) && In(position); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, ""); }
 		public static bool RepeatButton(Rect position, string text) { return Input.GetMouseButton(0) && In(position); }
 	}
 

@@ -66,7 +66,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -141,7 +140,6 @@ namespace UnityEngine
 			return Engine.objects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g && g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
 
@@ -156,19 +154,13 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public Camera camera { get { return gameObject.camera; } }
-		public Light light { get { return gameObject.light; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public GUIText guiText { get { return gameObject.guiText; } }
-		public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
 	}
 
 	public class Behaviour : Component
@@ -195,14 +187,10 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, false)); }
-		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.method == methodName); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -233,10 +221,8 @@ namespace UnityEngine
 		public Vector3 position { get { return _parent ? _parent.TransformPoint(lp) : lp; } set { lp = _parent ? _parent.InverseTransformPoint(value) : value; } }
 		public Quaternion rotation { get { return _parent ? _parent.rotation * lr : lr; } set { lr = _parent ? Quaternion.Inverse(_parent.rotation) * value : value; } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return _parent ? Vector3.Scale(_parent.lossyScale, ls) : ls; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Matrix4x4 localToWorldMatrix { get { Matrix4x4 m = Matrix4x4.TRS(lp, lr, ls); return _parent ? _parent.localToWorldMatrix * m : m; } }
 		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 		public Transform root { get { return _parent ? _parent.root : this; } }
@@ -245,11 +231,9 @@ namespace UnityEngine
 		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { lr = lr * Quaternion.Euler(eulerAngles); }
-		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -269,10 +253,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 }

@@ -51,7 +51,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Collision
