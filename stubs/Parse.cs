@@ -9,7 +9,7 @@ namespace Parse
 	public class ParseObject
 	{
 		/// <summary>Saved objects per class name.</summary>
-		public static Dictionary<string, List<ParseObject>> Tables = new Dictionary<string, List<ParseObject>>();
+		static Dictionary<string, List<ParseObject>> Tables = new Dictionary<string, List<ParseObject>>();
 
 		readonly string className;
 		readonly Dictionary<string, object> data = new Dictionary<string, object>();
@@ -17,12 +17,6 @@ namespace Parse
 		public ParseObject(string className) { this.className = className; }
 
 		public object this[string key] { get { return data[key]; } set { data[key] = value; } }
-
-		public T Get<T>(string key)
-		{
-			object v = data[key];
-			return v is T t ? t : (T)Convert.ChangeType(v, typeof(T));
-		}
 
 		internal object Value(string key) { object v; data.TryGetValue(key, out v); return v; }
 

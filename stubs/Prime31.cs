@@ -33,10 +33,9 @@ public static class GoogleIABManager
 /// <summary>Answers unpaid; only recordOwnedForTest makes a product owned.</summary>
 public static class GoogleIAB
 {
-	public static string publicKey;
 	public static List<string> ownedProducts = new List<string>();
 
-	public static void init(string key) { publicKey = key; }
+	public static void init(string key) { }
 
 	/// <summary>For tests only: the game never calls this.</summary>
 	public static void recordOwnedForTest(string productId) { ownedProducts.Add(productId); }
@@ -85,19 +84,17 @@ public static class GPGMultiplayerManager
 	public static event Action<bool> onRoomConnectedEvent;
 	public static event Action<string, byte[]> onRealTimeMessageReceivedEvent;
 	public static event Action<string> onInvitationReceivedEvent;
-	public static event Action onLeftRoomEvent;
 
 	internal static void raiseRoomConnected(bool connected) { onRoomConnectedEvent?.Invoke(connected); }
 	internal static void raiseRealTimeMessageReceived(string sender, byte[] message) { onRealTimeMessageReceivedEvent?.Invoke(sender, message); }
 	internal static void raiseInvitationReceived(string invitationId) { onInvitationReceivedEvent?.Invoke(invitationId); }
-	internal static void raiseLeftRoom() { onLeftRoomEvent?.Invoke(); }
 }
 
 /// <summary>This player is "p0"; stand-in opponents are "p1", "p2"...; what they send is what the host hands in.</summary>
 public static class GPGMultiplayer
 {
-	public static string currentParticipantId;
-	public static List<string> participantIds = new List<string>();
+	static string currentParticipantId;
+	static List<string> participantIds = new List<string>();
 	public static List<byte[]> sentMessages = new List<byte[]>();
 
 	public static string getCurrentPlayerParticipantId() { return currentParticipantId; }
@@ -130,7 +127,6 @@ public static class GPGMultiplayer
 	{
 		participantIds = new List<string>();
 		currentParticipantId = null;
-		GPGMultiplayerManager.raiseLeftRoom();
 	}
 
 	public static void sendReliableRealtimeMessageToAll(byte[] message) { sentMessages.Add(message); }

@@ -46,12 +46,6 @@ public class iTween : MonoBehaviour
 			t.Kill();
 	}
 
-	public static void Stop(GameObject target)
-	{
-		foreach (iTween t in target.GetComponents<iTween>())
-			t.Kill();
-	}
-
 	// Keys are matched in any case; "time" defaults to 1 s and the ease to easeOutExpo. A From form
 	// sets the given value now and tweens back to the present one.
 	static void Launch(GameObject target, Hashtable args, K kind, bool from, bool by = false)

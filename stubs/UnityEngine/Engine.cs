@@ -20,8 +20,6 @@ namespace UnityEngine
 
 		/// <summary>Builds the objects of the named scene; called when the game loads a level.</summary>
 		public static Action<string> SceneBuilder;
-		/// <summary>The names of the levels in build order, for Application.loadedLevel and OnLevelWasLoaded.</summary>
-		public static List<string> Levels = new List<string>();
 		/// <summary>Exceptions the scripts threw; the engine logs them and goes on, as Unity does.</summary>
 		public static List<Exception> Errors = new List<Exception>();
 		public const float FrameTime = 0.02f;
@@ -80,7 +78,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
 			Application.loadedLevelName = level;
 			if (SceneBuilder != null) Build(() => SceneBuilder(level));
-			foreach (MonoBehaviour b in Live()) Send(b, "OnLevelWasLoaded", Application.loadedLevel);
+			foreach (MonoBehaviour b in Live()) Send(b, "OnLevelWasLoaded");
 		}
 
 		internal static bool loading;
@@ -257,7 +255,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool copy = t == typeof(Behaviour) ? f.Name == "enabledField" : t == typeof(MonoBehaviour) ? false
-						: t.Assembly == engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+						: t.Assembly == engine || f.IsPublic;
 					if (copy && !f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}
@@ -301,7 +299,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get { return Engine.Levels.IndexOf(loadedLevelName); } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 	}

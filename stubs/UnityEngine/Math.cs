@@ -10,10 +10,8 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 one => new Vector2(1, 1);
 		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => Mathf.Sqrt(sqrMagnitude);
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
@@ -43,13 +41,10 @@ namespace UnityEngine
 		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => Mathf.Sqrt(sqrMagnitude);
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
-		public void Normalize() => this = normalized;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -125,7 +120,6 @@ namespace UnityEngine
 			set => this = Euler(value);
 		}
 		static float Deg(float rad) { float d = rad * Mathf.Rad2Deg; return d < -0.0001f ? d + 360f : d; }
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 f = forward.normalized;
@@ -144,13 +138,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01(t); float s = Dot(a, b) < 0f ? -t : t, u = 1f - t;
 			return Norm(new Quaternion(a.x * u + b.x * s, a.y * u + b.y * s, a.z * u + b.z * s, a.w * u + b.w * s));
-		}
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t); float d = Dot(a, b), sign = d < 0f ? -1f : 1f; d *= sign;
-			if (d > 0.9995f) return Lerp(a, b, t);
-			float th = Mathf.Acos(d), sa = Mathf.Sin((1f - t) * th) / Mathf.Sin(th), sb = sign * Mathf.Sin(t * th) / Mathf.Sin(th);
-			return new Quaternion(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
 		}
 		public override string ToString() => Mathf.Fmt("({0}, {1}, {2}, {3})", x, y, z, w);
 	}
@@ -201,11 +188,8 @@ namespace UnityEngine
 		public const float PI = (float)System.Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
 		public const float Infinity = float.PositiveInfinity, Epsilon = float.Epsilon;
 		public static float Abs(float f) => System.Math.Abs(f);
-		public static int Abs(int i) => System.Math.Abs(i);
 		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
@@ -214,21 +198,15 @@ namespace UnityEngine
 		public static float Cos(float f) => (float)System.Math.Cos(f);
 		public static float Tan(float f) => (float)System.Math.Tan(f);
 		public static float Sqrt(float f) => (float)System.Math.Sqrt(f);
-		public static float Pow(float f, float p) => (float)System.Math.Pow(f, p);
 		public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
 		public static float Asin(float f) => (float)System.Math.Asin(f);
-		public static float Acos(float f) => (float)System.Math.Acos(f);
 		public static float Round(float f) => (float)System.Math.Round(f);
 		public static int RoundToInt(float f) => (int)System.Math.Round(f);
 		public static float Floor(float f) => (float)System.Math.Floor(f);
-		public static int FloorToInt(float f) => (int)System.Math.Floor(f);
-		public static int CeilToInt(float f) => (int)System.Math.Ceiling(f);
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-		public static float MoveTowards(float cur, float target, float maxDelta) => Abs(target - cur) <= maxDelta ? target : cur + Sign(target - cur) * maxDelta;
-		public static float SmoothDamp(float cur, float target, ref float vel, float smoothTime) => SmoothDamp(cur, target, ref vel, smoothTime, Infinity, Time.deltaTime);
 		public static float SmoothDamp(float cur, float target, ref float vel, float smoothTime, float maxSpeed) => SmoothDamp(cur, target, ref vel, smoothTime, maxSpeed, Time.deltaTime);
 		public static float SmoothDamp(float cur, float target, ref float vel, float smoothTime, float maxSpeed, float dt)
 		{
@@ -252,18 +230,8 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color white => new Color(1, 1, 1);
-		public static Color black => new Color(0, 0, 0);
-		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
-		public static Color blue => new Color(0, 0, 1);
 		public static Color cyan => new Color(0, 1, 1);
-		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 		public static bool operator ==(Color x, Color y) => (x.r - y.r) * (x.r - y.r) + (x.g - y.g) * (x.g - y.g) + (x.b - y.b) * (x.b - y.b) + (x.a - y.a) * (x.a - y.a) < 9.99999944E-11f;
 		public static bool operator !=(Color x, Color y) => !(x == y);
 		public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
@@ -280,7 +248,6 @@ namespace UnityEngine
 		public float xMax => x + width;
 		public float yMax => y + height;
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains((Vector2)p);
 	}
 
 	public struct Bounds
@@ -293,8 +260,6 @@ namespace UnityEngine
 		public bool Contains(Vector3 p) { Vector3 lo = min, hi = max; return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z; }
 		public bool Intersects(Bounds o) => min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
 		public void Encapsulate(Vector3 p) { Vector3 lo = Vector3.Min(min, p), hi = Vector3.Max(max, p); center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f; }
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 		// distance is where the ray enters the box (negative when it starts inside).
 		public bool IntersectRay(Ray ray, out float distance)
 		{

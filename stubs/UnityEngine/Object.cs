@@ -253,6 +253,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 }
