@@ -51,7 +51,7 @@ public static partial class Scenes
 	{
 		UICamera();
 		Make("storeTween").AddComponent<storeTween>();
-		foreach (string n in new[] { "Recommend", "Share", "invite" }) Button(n);
+		foreach (string n in new[] { "Recommend", "Share", "invite", "Home" }) Button(n);
 		StoreDrag d = Make("StoreDrag").AddComponent<StoreDrag>();
 		d.dragObj = Make("StoreList");
 		foreach (string n in new[] { "ProPack", "BoosterPack", "SuperPack", "MegaPack", "UltraPack", "SuperSurplusPack", "SuperSmashPack", "MiniKeysPack", "MegaKeysPack" })

@@ -170,6 +170,7 @@ public class storeTween : MonoBehaviour
 
                 if (hit.transform.name == "Home")
                 {
+                    Application.LoadLevel("Menu");
                 }
 
                 if (_productId != string.Empty)

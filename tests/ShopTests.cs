@@ -124,6 +124,9 @@ public class ShopTests
 		Assert.Equal(9000, Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt(GameEnums.Keys));
 		Assert.False(Get("alertPop").activeSelf);
+		Tap("Home");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(9000, Coins);
 		Assert.Empty(Engine.Errors);
 	}
 
