@@ -27,6 +27,7 @@ public class Gui_PlayArea : MonoBehaviour
 
 	void Start()
 	{
+		if (PopupManager.mee) PopupManager.mee.hideAllPopups();
 		BGSoundManager.Instance.PlayAudioClip(GameBgSound);
 	}
 

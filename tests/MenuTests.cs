@@ -152,7 +152,7 @@ public class MenuTests
 		Tap("playMissionBtn");
 		Engine.Run(0.3f);
 		Assert.Equal("Game_Single", Level);
-		Assert.True(PopupManager.mee.loadingAnim.activeSelf);
+		Assert.False(PopupManager.mee.loadingAnim.activeSelf); // shown while loading, hidden as the run starts
 	}
 
 	[Fact]
