@@ -21,8 +21,10 @@ public static class Player
 				Input.PressKey(k);
 				Engine.Run(0.1f);
 				return "key " + k;
-			case "wait": Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); return "waited " + arg + " s";
-			case "show": return Show(arg);
+			case "wait": Engine.Run(Number(arg)); return "waited " + arg + " s";
+			case "show": return Show(line.Trim().Substring(4).Trim());
+			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); return "tilt " + arg;
+			case "press": Press(new Vector2(Number(arg), Number(w.Length > 2 ? w[2] : ""))); return "pressed " + arg + " " + w[2];
 			case "prefs": return string.Join("\n", PlayerPrefs.All.Select(p => p.Key + " = " + p.Value));
 			case "recv": GPGMultiplayer.receiveMessage(arg, Encoding.UTF8.GetBytes(w.Length > 2 ? w[2] : "")); Engine.Run(0.1f); return "received from " + arg;
 			case "invite": GPGMultiplayer.receiveInvitation(arg); Engine.Run(0.1f); return "invitation from " + arg;
@@ -37,12 +39,20 @@ public static class Player
 		if (!target) return "no " + name + " on screen";
 		Vector3? point = ScreenPoint(target);
 		if (point == null) return name + " can't be tapped";
-		Input.SetMouse(point.Value, true);
-		Engine.Frame();
-		Input.SetMouse(point.Value, false);
-		Engine.Run(0.1f);
+		Press(point.Value);
 		return "tapped " + name;
 	}
+
+	/// <summary>A finger pressed for one frame at the screen point, then released.</summary>
+	static void Press(Vector2 point)
+	{
+		Input.SetMouse(point, true);
+		Engine.Frame();
+		Input.SetMouse(point, false);
+		Engine.Run(0.1f);
+	}
+
+	static float Number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
 
 	static Vector3? ScreenPoint(GameObject target)
 	{

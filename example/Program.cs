@@ -10,7 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Start(name => Console.WriteLine("== scene " + name), args.Length > 0 ? args[0] : "Splash");
-		Console.WriteLine("Commands: tap NAME, swipe left|right|up|down, key KEYCODE, wait SECONDS, show NAME, prefs, recv SENDER TEXT, invite SENDER, quit");
+		Console.WriteLine("Commands: tap NAME, swipe left|right|up|down, key KEYCODE, wait SECONDS, show NAME, prefs, tilt X, press X Y, recv SENDER TEXT, invite SENDER, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			Console.WriteLine(Player.Do(line));
