@@ -24,7 +24,7 @@ public static class Player
 			case "wait": Engine.Run(Number(arg)); return "waited " + arg + " s";
 			case "show": return Show(line.Trim().Substring(4).Trim());
 			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); return "tilt " + arg;
-			case "press": Press(new Vector2(Number(arg), Number(w.Length > 2 ? w[2] : ""))); return "pressed " + arg + " " + w[2];
+			case "press": Press(new Vector2(Number(arg), Number(w[2]))); return "pressed " + arg + " " + w[2];
 			case "prefs": return string.Join("\n", PlayerPrefs.All.Select(p => p.Key + " = " + p.Value));
 			case "recv": GPGMultiplayer.receiveMessage(arg, Encoding.UTF8.GetBytes(w.Length > 2 ? w[2] : "")); Engine.Run(0.1f); return "received from " + arg;
 			case "invite": GPGMultiplayer.receiveInvitation(arg); Engine.Run(0.1f); return "invitation from " + arg;
