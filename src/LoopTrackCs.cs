@@ -277,7 +277,7 @@ public class LoopTrackCs : MonoBehaviour
             randomTheme = Random.Range(0, 3);
         }
 		
-        restOfThemes(track2.themes, track1.Environments);
+        restOfThemes(track2.themes, track2.Environments);
         restOfThemes(track1.themes, track1.Environments);
 		
         checkTheneNumber++;
@@ -599,8 +599,8 @@ public class LoopTrackCs : MonoBehaviour
                 printMy.printMyResult("_____ str " + str);
                 collectObjsCountForStars = (word.Length);
 
-                // test1 lets the word set-up run only on the first word mission. Later words
-                // depend on CheckNumbers resetting j.
+                // test1 lets the word set-up run once per word mission; CheckNumbers clears it
+                // when the word is spelt.
                 if (!test1)
                 {
                     totlaitems = word.Length;
@@ -852,6 +852,7 @@ public class LoopTrackCs : MonoBehaviour
                 print("start new  mission");
                 LetterCount++;
                 j = 0;
+                test1 = false;
                 missionsScript.mee.nextMission();
 			
             }

@@ -29,8 +29,7 @@ public class MenuPage : MonoBehaviourGUI
 	public static int showedtimes;
 		
 		/// <summary>
-		/// Static, so settings visibility carries over a reload even though Awake always shows the
-		/// menu panel; the first tap on Settings can then close it instead of opening it.
+		/// Static; Awake clears it with the panel it hides, so the first tap on Settings opens it.
 		/// </summary>
 		private static bool showSettings = false;
 		
@@ -88,6 +87,7 @@ public class MenuPage : MonoBehaviourGUI
 	{
 				MenuPageManager.SetActive (true);
 				SettingsManager.SetActive (false);
+				showSettings = false;
 
 
 				showedtimes++;

@@ -124,6 +124,7 @@ void OnTriggerEnter(Collider _col)
 			return;
 		}
 		_transform.localPosition = _ObjStartPos;
+		targetwaypoint = 0;
 		m_bIsStartMovement = false;
 		m_bISHitWithPlayer = false;
 	}

@@ -204,8 +204,8 @@ public class Opponent : BasePlayerForMulti
 		{
 			if (!isGround) {
 					// Below y -6 with no ground underneath counts as a fall. FallDown is started
-					// every frame this holds, so Fall can run more than once.
-					if (transform.position.y < -6f) {
+					// once a fall; Restart2 allows the next one.
+					if (transform.position.y < -6f && !feltDown) {
 						StartCoroutine (FallDown());
 						fallPos = myplayer.transform.position - new Vector3 (0, 2, 0);
 						feltDown = true;
@@ -329,6 +329,7 @@ public class Opponent : BasePlayerForMulti
 		
 		public void Restart2 ()
 		{
+				feltDown = false;
 		
 				// Within 200 units of the hero, the rival returns to the last start point and its
 				// lane. Farther away it is placed at y -10, which is below the -6 fall line, so it

@@ -57,7 +57,8 @@ public class SmoothFollowCs : MonoBehaviour
 
     void InvokePlayerIdleAnimation()
     {
-        PlyerMStright.playerStraight.idleAnimation();
+        if (PlyerMStright.playerStraight)
+            PlyerMStright.playerStraight.idleAnimation();
         Invoke("OnCameraAnimationCallBack", 2.05f);
     }
 
@@ -131,7 +132,7 @@ public class SmoothFollowCs : MonoBehaviour
                     else
                     {
                         distanceTravelledFloat = startPoint + (PlyerMStright.playerStraight).transform.position.z / 5.0f;
-                        distanceTraveled = Mathf.RoundToInt(distanceTravelledTemp);
+                        distanceTraveled = Mathf.RoundToInt(distanceTravelledFloat);
                     }
                     Gui_PlayArea.gui.distanceTxt.text = distanceTraveled.ToString();
 

@@ -152,11 +152,11 @@ public class levelFail : MonoBehaviour
 			}
 			
 			else if (icu<allElements.Length-2)
-			{iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"z",0,"time",1,"delay", (_dealy),  "eastype",iTween.EaseType.easeOutBack ));}
+			{iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"z",0,"time",1,"delay", (_dealy),  "easetype",iTween.EaseType.easeOutBack ));}
 			else
 			{
 				iTween.FadeFrom(go,iTween.Hash("a",0,"time",0.5f,"delay",_dealy ));
-				iTween.ScaleFrom ( go,iTween.Hash ("x",4,"y",4,"z",0,"time",1,"delay", (_dealy),  "eastype",iTween.EaseType.easeOutBack ));
+				iTween.ScaleFrom ( go,iTween.Hash ("x",4,"y",4,"z",0,"time",1,"delay", (_dealy),  "easetype",iTween.EaseType.easeOutBack ));
 			}
 			
 		}

@@ -109,13 +109,13 @@ public class pauseScreen : MonoBehaviour {
 	}
 	
 	void contineGame(){
-		// SetActive(false) runs OnDisable at once, so SoundManager takes mute1's value from before
-		// it is cleared below.
+		// SetActive(false) runs OnDisable at once, so SoundManager takes mute1's value; mute1 then
+		// stays as the player saved it.
 		this.gameObject.SetActive(false);
 		Time.timeScale = 1;
 		Gui_PlayArea.gamePause = false;
 		if(mute.mute1){
-			mute.mute1=false;
+			mute.mute1=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
 		}
 	}
 
@@ -130,7 +130,7 @@ public class pauseScreen : MonoBehaviour {
 		Application.LoadLevel(Application.loadedLevelName);
 		
 		if(mute.mute1){
-			mute.mute1=false;
+			mute.mute1=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
 		}
 	}
 }

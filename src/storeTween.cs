@@ -94,9 +94,10 @@ public class storeTween : MonoBehaviour
             if (Physics.Raycast(touchRay, out hit))
             {
                 string _productId = string.Empty, _playload = string.Empty;
-                if (hit.transform.name == "Recommend")
+                if (hit.transform.name == "Recommend" && PlayerPrefs.GetInt("RecommendDone") == 0)
                 {
                     print("isclicked on google............");
+                    PlayerPrefs.SetInt("RecommendDone", 1);
                     PlayerPrefs.SetInt(GameEnums.Coins, PlayerPrefs.GetInt(GameEnums.Coins) + 2000);
                 }
                 if (hit.transform.name == "Share")

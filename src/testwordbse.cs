@@ -61,7 +61,7 @@ void CheckNumbers()
             print("mission over");
             print("start new  mission");
 
-            count++;
+            count = (count + 1) % strArray.Length;
             word = strArray[count];
             totlaitems = word.Length;
             j = 0;

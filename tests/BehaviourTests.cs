@@ -30,6 +30,8 @@ public class BehaviourTests
 		Assert.Equal("", w.str);
 		Assert.True(GameObject.Find("R(Clone)"));
 		Assert.False(GameObject.Find("U(Clone)"));
+		for (int i = 0; i < 31; i++) Key(KeyCode.A); // the other words, to the end of the list
+		Assert.Equal("BHASSU", w.word);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -157,6 +157,17 @@ public class RunTests
 		float z = body.position.z;
 		Engine.Run(1);
 		Assert.Equal(z, body.position.z);
+		// The next group's moving obstacle, past its first waypoint, is reset and entered again.
+		ThemeDynamicObstacesHandler next = Theme(Track.track2).GetComponent<ThemeDynamicObstacesHandler>();
+		MovingObstacle mo = next.transform.Find("movingObstacle").GetComponent<MovingObstacle>();
+		Collider runner = P.myplayer.GetComponent<Collider>();
+		Engine.Send(mo, "OnTriggerEnter", runner);
+		Engine.Run(2.5f);
+		next.ResetDynamicObstacles();
+		mo.waypoints[1].localPosition += Vector3.right * 20;
+		Engine.Send(mo, "OnTriggerEnter", runner);
+		Engine.Run(0.5f);
+		Assert.Equal(10, mo._ObstacleObject.transform.localPosition.x, 1);
 
 		bool night = PlayerPrefs.GetInt("IS_GAME_NIGHT_THEME") == 1;
 		Transform env = Track.track1.Environments.Single(e => e.transform.localPosition.x == 0).transform;
@@ -207,6 +218,11 @@ public class RunTests
 		Do("tap home");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
+		Do("tap mute");
+		Engine.Load("Game_Single");
+		Engine.Run(2.2f);
+		for (int i = 0; i < 2; i++) { Do("tap pause"); Do("tap closebutton"); }
+		Assert.True(mute.mute1 && SoundManager.Instance.IsMute);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -291,6 +307,12 @@ public class RunTests
 		Engine.Run(1);
 		Assert.Equal(4, PlayerPrefs.GetInt(GameEnums.missionsUnlocked));
 		Assert.Equal("Mission 4: collect 2 keys", Txt("missionTxt"));
+		missionsScript ms = missionsScript.mee;
+		foreach (int kind in new[] { 2, 2, 0, 0, 0, 1, 1, 1 }) ms.powerUpTaken(ms.powerUps[kind]);
+		Assert.Equal("Mission 7: spell JUMP", Txt("missionTxt"));
+		To(1879);
+		Engine.Run(1);
+		Assert.Equal("J", Txt("wordTxt"));
 		Assert.Empty(Engine.Errors);
 	}
 

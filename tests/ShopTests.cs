@@ -112,6 +112,7 @@ public class ShopTests
 		Tap("StoreButton", 0.5f);
 		Assert.Equal("StorePage", Application.loadedLevelName);
 		Tap("Recommend");
+		Tap("Recommend");
 		Assert.Equal(2000, Coins);
 		Tap("Share", 2.1f);
 		Tap("Share", 2.1f);

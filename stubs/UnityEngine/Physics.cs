@@ -156,7 +156,6 @@ namespace UnityEngine
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); } }
-		public static Camera current { get { return main; } }
 
 		Vector3 Local(float vx, float vy, float z)
 		{
