@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Prime31;
-using System.Collections.Generic;
 
 /// <summary>
 /// Main menu screen: seeds first-run save values, animates the buttons and titles, and routes taps
@@ -37,7 +36,7 @@ public class MenuPage : MonoBehaviourGUI
 
 	public GameObject[] SettingsPageAllElements;
 	
-	float _dealy=1.0f;
+	float _delay=1.0f;
 	
 	float settingsDelay=0.1f;
 		
@@ -125,15 +124,15 @@ public class MenuPage : MonoBehaviourGUI
 		/// </summary>
 		private void animateAllButtons ()
 		{
-				_dealy = 0.5f;
+				_delay = 0.5f;
 				iTween.FadeTo(settingsPatch.gameObject, iTween.Hash("a", 0, "time", 0, "delay", 0, "easetype", "easeincubic"));
 				settingsPatch.SetActive(false);
 				foreach (GameObject temp in allElements) {
 						// A null entry stops the loop, so no element after a gap gets animated.
 						if (!temp)
 								return;
-						_dealy += 0.35f;
-						iTween.ScaleFrom(temp.gameObject, iTween.Hash("x", 0, "y", 0, "z", 0, "time", 1, "delay", _dealy));
+						_delay += 0.35f;
+						iTween.ScaleFrom(temp.gameObject, iTween.Hash("x", 0, "y", 0, "z", 0, "time", 1, "delay", _delay));
 				}
 		}
 		

@@ -73,7 +73,7 @@ public class characterSelTween : Prime31.MonoBehaviourGUI {
 	public GameObject _CharacterPowerUpBaseText;
 	public string[] _CharacterPowerUpContent;
 	float yPos;
-	float _dealy = 0.3f;
+	float _delay = 0.3f;
 	float minScaleVal = 0.5f;
 	float yPosAfterEntry = -5.52f;
 	public bool isTouchEnabled = true;
@@ -608,14 +608,14 @@ public class characterSelTween : Prime31.MonoBehaviourGUI {
 			// which fades and rises from below; the last element always scales, even when it is
 			// element 3.
 			if(i == allElements.Length - 1) {
-				iTween.ScaleFrom(_element , iTween.Hash("x", 0 ,"y", 0 , "z", 0, "time", 1 , "delay" , _dealy));
+				iTween.ScaleFrom(_element , iTween.Hash("x", 0 ,"y", 0 , "z", 0, "time", 1 , "delay" , _delay));
 			}else if( i != 3 ) {
-				iTween.ScaleFrom(_element , iTween.Hash("x", 0 ,"y", 0 , "z", 0, "time", 1 , "delay" , _dealy));
+				iTween.ScaleFrom(_element , iTween.Hash("x", 0 ,"y", 0 , "z", 0, "time", 1 , "delay" , _delay));
 			}else{
-				iTween.FadeFrom(_element, iTween.Hash("a" , 0.5f , "time" , 1f , "delay" , _dealy));
-				iTween.MoveFrom(_element , iTween.Hash("y" , -10f , "time" , 1f , "delay" , _dealy , "easetype" , iTween.EaseType.easeOutBack));
+				iTween.FadeFrom(_element, iTween.Hash("a" , 0.5f , "time" , 1f , "delay" , _delay));
+				iTween.MoveFrom(_element , iTween.Hash("y" , -10f , "time" , 1f , "delay" , _delay , "easetype" , iTween.EaseType.easeOutBack));
 			}
-			_dealy += 0.3f;
+			_delay += 0.3f;
 		}
 	}
 	

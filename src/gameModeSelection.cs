@@ -11,7 +11,7 @@ public class gameModeSelection : MonoBehaviour
     AndroidJavaClass jo;
     public GameObject[] allElements;   
     public iTween.EaseType _EaseTypeForBlade = iTween.EaseType.linear;
-    float _dealy = 1;
+    float _delay = 1;
     void Start()
     {
         animateAllButtons();        
@@ -67,7 +67,7 @@ public class gameModeSelection : MonoBehaviour
     {
         int i = 0;
 
-        _dealy = .5f;
+        _delay = .5f;
         for (int _elemNum = 0; _elemNum < 13; _elemNum++)
         {
             GameObject _element = allElements[_elemNum];
@@ -81,7 +81,7 @@ public class gameModeSelection : MonoBehaviour
                        iTween.Hash(
                        "a", 0.0f,
                        "time", 0.25f,
-                       "delay", _dealy,
+                       "delay", _delay,
                        "easetype", iTween.EaseType.easeOutBack));
 
             }
@@ -92,7 +92,7 @@ public class gameModeSelection : MonoBehaviour
                        iTween.Hash(
                        "a", 0,
                        "time", 0.15f,
-                       "delay", _dealy));
+                       "delay", _delay));
             }
             else if (_elemNum < (allElements.Length - 1))
             {
@@ -102,7 +102,7 @@ public class gameModeSelection : MonoBehaviour
                        iTween.Hash(
                        "a", 0.5f,
                        "time", 1f,
-                       "delay", _dealy,
+                       "delay", _delay,
                        "easetype", iTween.EaseType.linear));
 
                 iTween.ScaleFrom(_element,
@@ -110,7 +110,7 @@ public class gameModeSelection : MonoBehaviour
                       "x", 0f,
                       "y", 0f,
                        "time", 1f,
-                       "delay", _dealy,
+                       "delay", _delay,
 						"easetype", iTween.EaseType.easeOutBack));
             }
             else
@@ -121,12 +121,12 @@ public class gameModeSelection : MonoBehaviour
                         iTween.Hash(
                         "a", 0,
                         "time", 1f,
-                        "delay", _dealy,
+                        "delay", _delay,
                         "easetype", iTween.EaseType.linear));
 
             }
 
-            _dealy += .15f;
+            _delay += .15f;
         }
 
         for (int _elemNum = 13; _elemNum < allElements.Length; _elemNum++)
@@ -138,7 +138,7 @@ public class gameModeSelection : MonoBehaviour
                       "x", 10,
                       "y", 10,
                        "time", 0.25f,
-                       "delay", _dealy,
+                       "delay", _delay,
                        "easetype", _EaseTypeForBlade));
 
             iTween.FadeFrom(_element,
@@ -146,12 +146,12 @@ public class gameModeSelection : MonoBehaviour
                         iTween.Hash(
                         "a", 0,
                         "time", 0.15f,
-                        "delay", _dealy,
+                        "delay", _delay,
                         "easetype", iTween.EaseType.linear));
 
             if (_elemNum % 2 == 0)
             {
-                _dealy += .15f;
+                _delay += .15f;
             }
         }
         

@@ -45,7 +45,7 @@ public class levelFail : MonoBehaviour
 	
 	public GameObject bg1;
 	public GameObject [] allElements;
-	float _dealy=0.5f;
+	float _delay=0.5f;
 	
 	void Awake()
 	{
@@ -136,27 +136,27 @@ public class levelFail : MonoBehaviour
 	{
 		// Each element present waits 0.15 s longer than the last: 0.35, 0.5, and so on. Null
 		// entries do not advance the delay.
-		_dealy=0.2f;
+		_delay=0.2f;
 		iTween.FadeFrom (bg1,iTween.Hash("a",0,"time",0.25f,"delay",0));
 		
 		for(int icu=0;icu<allElements.Length;icu++)
 		{
 			GameObject go=(GameObject)allElements[icu];
 			if(!go){continue;}
-			_dealy+=0.15f;
+			_delay+=0.15f;
 			// Index 6 only fades, even when it is among the last two. The last two fade and shrink
 			// in from 4x. The rest pop up from zero scale.
 			if(icu==6)
 			{
-				iTween.FadeFrom(go,iTween.Hash("a",0,"time",1,"delay",_dealy ));
+				iTween.FadeFrom(go,iTween.Hash("a",0,"time",1,"delay",_delay ));
 			}
 			
 			else if (icu<allElements.Length-2)
-			{iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"z",0,"time",1,"delay", (_dealy),  "easetype",iTween.EaseType.easeOutBack ));}
+			{iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"z",0,"time",1,"delay", (_delay),  "easetype",iTween.EaseType.easeOutBack ));}
 			else
 			{
-				iTween.FadeFrom(go,iTween.Hash("a",0,"time",0.5f,"delay",_dealy ));
-				iTween.ScaleFrom ( go,iTween.Hash ("x",4,"y",4,"z",0,"time",1,"delay", (_dealy),  "easetype",iTween.EaseType.easeOutBack ));
+				iTween.FadeFrom(go,iTween.Hash("a",0,"time",0.5f,"delay",_delay ));
+				iTween.ScaleFrom ( go,iTween.Hash ("x",4,"y",4,"z",0,"time",1,"delay", (_delay),  "easetype",iTween.EaseType.easeOutBack ));
 			}
 			
 		}
