@@ -46,7 +46,7 @@ public class CurveControllerScript : MonoBehaviour
 				// their settings.
 				if(material.shader.name == "Platogo/CurvedAlpha"){
 					shaderYValue = -1;
-					material.SetVector("_QOffset",(Vector4)new Vector4(-shaderMaxX, -shaderMaxY,shaderOffSetVal.z,shaderOffSetVal.w));
+					material.SetVector("_QOffset",new Vector4(-shaderMaxX, -shaderMaxY,shaderOffSetVal.z,shaderOffSetVal.w));
 					material.SetFloat("_Dist",shaderDistance);
 				}
 			}
@@ -77,7 +77,7 @@ public class CurveControllerScript : MonoBehaviour
 			foreach(Material material in materials){
 				if(material.shader.name == "Platogo/CurvedAlpha"){
 					shaderYValue = -1;
-					material.SetVector("_QOffset",(Vector4)new Vector4(shaderXValue, shaderYValue,shaderOffSetVal.z,shaderOffSetVal.w));
+					material.SetVector("_QOffset",new Vector4(shaderXValue, shaderYValue,shaderOffSetVal.z,shaderOffSetVal.w));
 					material.SetFloat("_Dist",shaderDistance);
 				}
 			}

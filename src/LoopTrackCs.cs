@@ -153,11 +153,11 @@ public class LoopTrackCs : MonoBehaviour
         setDatasInStartForObstacles(track2.themes);
         destination = 2000;
         miniMapBorder = GameObject.Find("miniMapBorder").guiTexture;
-        this.buttoncalculations(this.miniMapBorder.gameObject.guiTexture.pixelInset.width, this.miniMapBorder.gameObject.guiTexture.pixelInset.height, 480f, 1280f);
-        this.miniMapBorder.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, ((float)Screen.width / this.zval) + ((float)Screen.width * 0.08f));
-        this.miniMapPlayer = GameObject.Find("miniMapPlayer").guiTexture;
-        this.buttoncalculations(this.miniMapPlayer.gameObject.guiTexture.pixelInset.width, this.miniMapPlayer.gameObject.guiTexture.pixelInset.height, 480f, 1280f);
-        this.miniMapPlayer.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+        buttoncalculations(miniMapBorder.pixelInset.width, miniMapBorder.pixelInset.height, 480f, 1280f);
+        miniMapBorder.pixelInset = new Rect(0f, 0f, Screen.width / ydashval, (Screen.width / zval) + (Screen.width * 0.08f));
+        miniMapPlayer = GameObject.Find("miniMapPlayer").guiTexture;
+        buttoncalculations(miniMapPlayer.pixelInset.width, miniMapPlayer.pixelInset.height, 480f, 1280f);
+        miniMapPlayer.pixelInset = new Rect(0f, 0f, Screen.width / ydashval, Screen.width / zval);
         printMy.printMyResult("this is LoopTrack");
 
          playerPos2 = GameObject.Find("PlayerPos2").transform;
@@ -183,8 +183,8 @@ public class LoopTrackCs : MonoBehaviour
                 {
                     //Load the MyCharacter and enable player Controlls:
                     playerObj = Instantiate(Resources.Load(charName)) as GameObject;
-                    ((PlyerMStright)playerObj.GetComponent<PlyerMStright>()).enabled = true;
-                    ((Opponent)playerObj.GetComponent<Opponent>()).enabled = false;
+                    playerObj.GetComponent<PlyerMStright>().enabled = true;
+                    playerObj.GetComponent<Opponent>().enabled = false;
 
                     playerObj.GetComponent<PlyerMStright>().currentIndex = 0;
                     // Online, the local player starts 7 units left of the start point. The first
@@ -200,8 +200,8 @@ public class LoopTrackCs : MonoBehaviour
                     GameObject opponentObj = Instantiate(Resources.Load(charName)) as GameObject;
                     if (!gameConfigs.isAIActivated)
                     {
-                        ((PlyerMStright)opponentObj.GetComponent<PlyerMStright>()).enabled = false;
-                        ((Opponent)opponentObj.GetComponent<Opponent>()).enabled = true;
+                        opponentObj.GetComponent<PlyerMStright>().enabled = false;
+                        opponentObj.GetComponent<Opponent>().enabled = true;
 
                         opponentObj.GetComponent<Opponent>().currentIndex = 2;
 
@@ -216,8 +216,8 @@ public class LoopTrackCs : MonoBehaviour
                         tempKey++;
 
                         MironoMultiManager.mee.allPlayersDict[key] = opponentObj.GetComponent<Opponent>();
-                        MironoMultiManager.mee.allPlayersDict[key].mytt = (GameObject)Instantiate(Resources.Load("Point")) as GameObject;
-                        MironoMultiManager.mee.allPlayersDict[key].mytt.guiTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width / ydashval, (float)Screen.width / zval);
+                        MironoMultiManager.mee.allPlayersDict[key].mytt = Instantiate(Resources.Load("Point")) as GameObject;
+                        MironoMultiManager.mee.allPlayersDict[key].mytt.guiTexture.pixelInset = new Rect(0f, 0f, Screen.width / ydashval, Screen.width / zval);
                         printMy.printMyResult("nolan inetialised opponent miniMap");
                     }
                     else
@@ -228,8 +228,8 @@ public class LoopTrackCs : MonoBehaviour
                         Vector3 tempV = new Vector3(playerStartPos.transform.position.x + 7, playerStartPos.position.y, playerStartPos.position.z);
                         opponentObj.transform.position = tempV;
                         MironoMultiManager.mee.allPlayersDict[key] = opponentObj.GetComponent<AIPlayerController>();
-                        MironoMultiManager.mee.allPlayersDict[key].mytt = (GameObject)Instantiate(Resources.Load("Point")) as GameObject;
-                        MironoMultiManager.mee.allPlayersDict[key].mytt.guiTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+                        MironoMultiManager.mee.allPlayersDict[key].mytt = Instantiate(Resources.Load("Point")) as GameObject;
+                        MironoMultiManager.mee.allPlayersDict[key].mytt.guiTexture.pixelInset = new Rect(0f, 0f, Screen.width / ydashval, Screen.width / zval);
 
                         printMy.printMyResult("nolan inetialised opponent miniMap");
 
@@ -241,8 +241,8 @@ public class LoopTrackCs : MonoBehaviour
         else
         {
             playerObj= Instantiate(Resources.Load(ChartoLoad)) as GameObject;
-            ((PlyerMStright)playerObj.GetComponent<PlyerMStright>()).enabled = true;
-            ((Opponent)playerObj.GetComponent<Opponent>()).enabled = false;
+            playerObj.GetComponent<PlyerMStright>().enabled = true;
+            playerObj.GetComponent<Opponent>().enabled = false;
             if (isStart == true)
             {
                 playerObj.transform.position = playerStartPos.position;
@@ -290,8 +290,8 @@ public class LoopTrackCs : MonoBehaviour
         Debug.Log("balatm Iam ingame and told to all my nameis=" + characterSelTween.charSelected);
         MironoMultiManager.mee.allPagesStart();
         // The leapfrog thresholds are seeded from the starting positions of the two track groups.
-        pos1Z = this.TrackGroup2[this.tnum0].transform.position.z;
-        this.pos2Z = this.TrackGroup2[this.tnum1].transform.position.z;
+        pos1Z = TrackGroup2[tnum0].transform.position.z;
+        pos2Z = TrackGroup2[tnum1].transform.position.z;
     }
 
     int RandNoRepeat(int num1, int num2)

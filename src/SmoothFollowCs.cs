@@ -120,18 +120,18 @@ public class SmoothFollowCs : MonoBehaviour
                         {
                             // Distance is the player's z divided by 5. For example, z = 250 gives
                             // 50.
-                            distanceTravelledFloat = startPoint + (PlyerMStright.playerStraight).transform.position.z / 5.0f;
+                            distanceTravelledFloat = startPoint + PlyerMStright.playerStraight.transform.position.z / 5.0f;
                             distanceTraveled = Mathf.RoundToInt(distanceTravelledFloat);
                         }
                         else
                         {
-                            distanceTravelledFloat = (PlyerMStright.playerStraight).transform.position.z / 5.0f;
+                            distanceTravelledFloat = PlyerMStright.playerStraight.transform.position.z / 5.0f;
                             distanceTraveled = Mathf.RoundToInt(distanceTravelledFloat);
                         }
                     }
                     else
                     {
-                        distanceTravelledFloat = startPoint + (PlyerMStright.playerStraight).transform.position.z / 5.0f;
+                        distanceTravelledFloat = startPoint + PlyerMStright.playerStraight.transform.position.z / 5.0f;
                         distanceTraveled = Mathf.RoundToInt(distanceTravelledFloat);
                     }
                     Gui_PlayArea.gui.distanceTxt.text = distanceTraveled.ToString();

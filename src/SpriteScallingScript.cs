@@ -10,7 +10,7 @@ public class SpriteScallingScript : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// Reference size over screen size. A 1600x2560 screen gives 0.5 on both axes.
-		scale=new Vector3(defaultWidth/(float)Screen.width,defaultHeight/(float)Screen.height,1);
+		scale=new Vector3(defaultWidth/Screen.width,defaultHeight/Screen.height,1);
 		updateScaleValue ();
 	}
 

@@ -118,7 +118,7 @@ public class characterSelTween : Prime31.MonoBehaviourGUI {
 		TotalCoins.text = string.Empty + PlayerPrefs.GetInt(GameEnums.Coins).ToString();
 		if(home)
 		{
-			home.pixelInset = new Rect(0f, 0f, (float)(Screen.width/10), (float)(Screen.width/10));
+			home.pixelInset = new Rect(0f, 0f, Screen.width/10, Screen.width/10);
 		}
 		
 		if(MenuPage.isSinglePlayer)

@@ -87,9 +87,9 @@ public class levelFail : MonoBehaviour
 		Vector3 tempPos1=Buttons[0].transform.position;
 		Vector3 tempPos2=Buttons[1].transform.position;
 
-		for(int ijk=0;ijk<Buttons.Length;ijk++)
+		for(int i=0;i<Buttons.Length;i++)
 		{
-			Buttons[ijk].SetActive(false);
+			Buttons[i].SetActive(false);
 		}
 
 		if(!missionsScript.missionsEnabled)
@@ -139,19 +139,19 @@ public class levelFail : MonoBehaviour
 		_delay=0.2f;
 		iTween.FadeFrom (bg1,iTween.Hash("a",0,"time",0.25f,"delay",0));
 		
-		for(int icu=0;icu<allElements.Length;icu++)
+		for(int i=0;i<allElements.Length;i++)
 		{
-			GameObject go=(GameObject)allElements[icu];
+			GameObject go=allElements[i];
 			if(!go){continue;}
 			_delay+=0.15f;
 			// Index 6 only fades, even when it is among the last two. The last two fade and shrink
 			// in from 4x. The rest pop up from zero scale.
-			if(icu==6)
+			if(i==6)
 			{
 				iTween.FadeFrom(go,iTween.Hash("a",0,"time",1,"delay",_delay ));
 			}
 			
-			else if (icu<allElements.Length-2)
+			else if (i<allElements.Length-2)
 			{iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"z",0,"time",1,"delay", (_delay),  "easetype",iTween.EaseType.easeOutBack ));}
 			else
 			{

@@ -45,13 +45,13 @@ public class pauseScreen : MonoBehaviour {
 		delay=0.05f;
 		// Starts at 0.05 s and adds 0.1 s per element present. Indexes 0 and 1 fade, the last two
 		// fade and bounce in from 5x, and the rest pop up from zero.
-		for(int icu=0;icu<_allElements.Length;icu++)
+		for(int i=0;i<_allElements.Length;i++)
 		{
-			GameObject go=(GameObject)_allElements[icu];
+			GameObject go=_allElements[i];
 			if(!go){continue;}
-			if(icu == 0 || icu == 1){
+			if(i == 0 || i == 1){
 				iTween.FadeFrom(go,iTween.Hash("a",0,"time",0.5f,"delay",delay ));
-			}else if(icu < _allElements.Length-2){
+			}else if(i < _allElements.Length-2){
 				iTween.ScaleFrom ( go,iTween.Hash ("x",0,"y",0,"time",0.5f,
 				                                "delay",delay ,"easetype",iTween.EaseType.easeOutBack ));}
 			else{
