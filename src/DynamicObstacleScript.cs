@@ -54,9 +54,9 @@ public class DynamicObstacleScript : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerEnter(Collider cold){
+	void OnTriggerEnter(Collider col){
 		// Only colliders named exactly "MainPlayer" or "AJ" set off the obstacle.
-		if (cold.name == "MainPlayer" || cold.name == "AJ") {
+		if (col.name == "MainPlayer" || col.name == "AJ") {
 			switch(mObstacleType){
 			case eOBSTACLETYPE.Door:
 				//Door code

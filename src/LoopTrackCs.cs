@@ -54,7 +54,7 @@ public class LoopTrackCs : MonoBehaviour
     public bool isSpecialTheme;
     private float Speed = 0.5f;
 
-    int checkTheneNumber = 0;
+    int checkThemeNumber = 0;
 
     private float playerMiniMapPosition;
     private float opponentMiniMapPosition;
@@ -73,12 +73,12 @@ public class LoopTrackCs : MonoBehaviour
 	public int starsToGive;
     int timesMissionObjsShowing;
     int collectObjsCountForStars;
-    private int[] Themearry0 = { 5, 4, 5, 0, 3, 1, 0, 2 };
-    private int[] Themearry1 = { 0, 1, 2, 5, 4, 0, 2, 3 };
-    private int[] Themearry2 = { 3, 4, 2, 1, 5, 1, 0, 4 };
-    private int[] Themearry3 = { 2, 3, 1, 5, 4, 2, 0, 1 };
-    private int[] Themearry4 = { 5, 1, 2, 3, 4, 5, 2, 1 };
-    private int[] Themearry5 = { 5, 4, 5, 0, 3, 1, 0, 2 };
+    private int[] ThemeArray0 = { 5, 4, 5, 0, 3, 1, 0, 2 };
+    private int[] ThemeArray1 = { 0, 1, 2, 5, 4, 0, 2, 3 };
+    private int[] ThemeArray2 = { 3, 4, 2, 1, 5, 1, 0, 4 };
+    private int[] ThemeArray3 = { 2, 3, 1, 5, 4, 2, 0, 1 };
+    private int[] ThemeArray4 = { 5, 1, 2, 3, 4, 5, 2, 1 };
+    private int[] ThemeArray5 = { 5, 4, 5, 0, 3, 1, 0, 2 };
 
     private float xval;
     private float xdashval;
@@ -111,7 +111,7 @@ public class LoopTrackCs : MonoBehaviour
 
     public int characterSpeed = 60;
 
-    private float limitToCreatTrack = 40f;        //------charater pos in trackes
+    private float limitToCreateTrack = 40f;        //------charater pos in trackes
 
     private float tempLength = 246.82f;
     bool check1 = true;
@@ -125,7 +125,7 @@ public class LoopTrackCs : MonoBehaviour
 
     void Awake()
     {
-        mute.mute1 = System.Boolean.Parse(PlayerPrefs.GetString(GameEnums.isMuted, "false"));
+        mute.isMuted = System.Boolean.Parse(PlayerPrefs.GetString(GameEnums.isMuted, "false"));
         looptrackCs = this;
         // Night theme is stored as 1 two times out of three in single player, and always in
         // multiplayer.
@@ -280,7 +280,7 @@ public class LoopTrackCs : MonoBehaviour
         restOfThemes(track2.themes, track2.Environments);
         restOfThemes(track1.themes, track1.Environments);
 		
-        checkTheneNumber++;
+        checkThemeNumber++;
         directionLight = GameObject.Find("Directional light").GetComponent<Light>();
 
         // The selected character is broadcast to all participants before the other pages start.
@@ -350,7 +350,7 @@ public class LoopTrackCs : MonoBehaviour
     {
         // PlayerXpos is the player's z minus 40, so each leapfrog step fires 40 units after the
         // player passes that segment's start.
-        PlayerXpos = Player.transform.position.z - limitToCreatTrack;
+        PlayerXpos = Player.transform.position.z - limitToCreateTrack;
         
         opponentMiniMapPosition = (SmoothFollowCs.mee.distanceTraveled2 * miniMapBorder.pixelInset.height / destination);
         // The player marker's viewport y is distanceTraveled / destination. Example: 500 of 2000
@@ -359,7 +359,7 @@ public class LoopTrackCs : MonoBehaviour
 
         miniMapPlayer.transform.position = new Vector3(0.01f, playerMiniMapPosition / miniMapBorder.pixelInset.height, 0);
 
-        // Leapfrog step one: once the player is limitToCreatTrack past pos1Z, the group at tnum1
+        // Leapfrog step one: once the player is limitToCreateTrack past pos1Z, the group at tnum1
         // is moved one tempLength ahead of the group at tnum0. bool1 stops this from firing again
         // until the second step has run.
         if (!bool1 && PlayerXpos >= pos1Z)
@@ -441,34 +441,34 @@ public class LoopTrackCs : MonoBehaviour
                     // Online games without AI go through a fixed 8-entry sequence chosen by
                     // currentThemename. This gives every participant the same order of themes. The
                     // index wraps to 0 after position 7.
-                    if (checkTheneNumber >= 8)
+                    if (checkThemeNumber >= 8)
                     {
-                        checkTheneNumber = 0;
+                        checkThemeNumber = 0;
                     }
 
                     printMy.printMyResult("mirono you my current theme  : " + MironoMultiManager.currentThemename);
                     if (MironoMultiManager.currentThemename == "1")
                     {
-                        randomTheme = Themearry1[checkTheneNumber];
+                        randomTheme = ThemeArray1[checkThemeNumber];
                     }
                     else if (MironoMultiManager.currentThemename == "2")
                     {
-                        randomTheme = Themearry2[checkTheneNumber];
+                        randomTheme = ThemeArray2[checkThemeNumber];
                     }
                     else if (MironoMultiManager.currentThemename == "3")
                     {
-                        randomTheme = Themearry3[checkTheneNumber];
+                        randomTheme = ThemeArray3[checkThemeNumber];
                     }
                     else if (MironoMultiManager.currentThemename == "4")
                     {
-                        randomTheme = Themearry4[checkTheneNumber];
+                        randomTheme = ThemeArray4[checkThemeNumber];
                     }
                     else if (MironoMultiManager.currentThemename == "5")
                     {
-                        randomTheme = Themearry5[checkTheneNumber];
+                        randomTheme = ThemeArray5[checkThemeNumber];
                     }
 
-                    checkTheneNumber++;
+                    checkThemeNumber++;
                 }
             }
 
@@ -820,7 +820,7 @@ public class LoopTrackCs : MonoBehaviour
 
     }
 
-    void DisableAlltrcks()
+    void DisableAllTracks()
     {
     }
 

@@ -73,7 +73,7 @@ public class MenuPage : MonoBehaviourGUI
 						PlayerPrefs.SetInt (GameEnums.missionsUnlocked, 1);
 				}
 		
-		audio.mute = mute.mute1;
+		audio.mute = mute.isMuted;
 				BGSoundManager.Instance.PlayAudioClip (Menu_BG);
 	
 	}
@@ -156,9 +156,9 @@ public class MenuPage : MonoBehaviourGUI
 	/// true opens the settings panel and hides the menu; false does the reverse. Animations start
 	/// on each call, so every opening replays them.
 	/// </summary>
-	private void show (bool boo)
+	private void show (bool open)
 	{
-		if (boo) {
+		if (open) {
 			settingsDelay=0.1f;
 			SettingsManager.SetActive(true);
 			MenuPageManager.SetActive(false);

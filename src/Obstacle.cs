@@ -14,7 +14,7 @@ public class Obstacle : MonoBehaviour
 	
 	
 	Transform player;
-	float PlayerXpos;
+	float PlayerZpos;
 	int RandomX;
 	float RandomZ;
 	
@@ -22,13 +22,13 @@ public class Obstacle : MonoBehaviour
 		void Update ()
 		{
 				if (player) {
-						// Holds a z value, despite the name. With the player at z 1200 the
-						// threshold is 1100, and the new z falls between 1600 and 2100.
-						PlayerXpos = player.transform.position.z - 100;
-						if (PlayerXpos > transform.position.z) {
+						// With the player at z 1200 the threshold is 1100, and the new z
+						// falls between 1600 and 2100.
+						PlayerZpos = player.transform.position.z - 100;
+						if (PlayerZpos > transform.position.z) {
 								RandomX = Random.Range (0, 3);
 								RandomZ = Random.Range (500, 1000);
-								transform.position = new Vector3 (coinPos [RandomX], transform.position.y, PlayerXpos + RandomZ);
+								transform.position = new Vector3 (coinPos [RandomX], transform.position.y, PlayerZpos + RandomZ);
 						}
 				}
 

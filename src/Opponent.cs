@@ -68,7 +68,7 @@ public class Opponent : BasePlayerForMulti
 		Vector3 fallPos;
 		
 		
-		public static float inuputNumber;
+		public static float inputNumber;
 
 		float RotationValue;
 	
@@ -189,10 +189,10 @@ public class Opponent : BasePlayerForMulti
 		
 		void rayGround ()
 		{
-			RaycastHit hitux;
-			if (Physics.Raycast (myplayer.transform.position, -transform.up, out hitux, 4)) {
+			RaycastHit hit;
+			if (Physics.Raycast (myplayer.transform.position, -transform.up, out hit, 4)) {
 				Debug.DrawRay (myplayer.transform.position, -transform.up, Color.red);
-				if(hitux.collider.tag == "Ground") {
+				if(hit.collider.tag == "Ground") {
 						isGround = true;
 				}else {
 					isGround=false;
@@ -415,9 +415,9 @@ public class Opponent : BasePlayerForMulti
 		}
 		
 	
-		void OnTriggerEnter (Collider cold)
+		void OnTriggerEnter (Collider col)
 		{
-				if (cold.tag == "Obstacle") {
+				if (col.tag == "Obstacle") {
 						if (!MenuPage.isSinglePlayer) {
 								if (!boosterEnabled) {
 										Fall ();
@@ -429,33 +429,33 @@ public class Opponent : BasePlayerForMulti
 			
 				}
 		
-				if (cold.gameObject.name == "camNormalTrigger") {
+				if (col.gameObject.name == "camNormalTrigger") {
 						StartCoroutine (getCameraDown ());
 				}
 				
 				
-				if (cold.tag == "Ramp") {
+				if (col.tag == "Ramp") {
 						SmoothFollowCs.mee.runOnGround = false;
 						playerY = myplayer.transform.position.y;
 				}
 
-		if (cold.tag == "SlideObstacle" && MenuPage.isSinglePlayer == false) {
+		if (col.tag == "SlideObstacle" && MenuPage.isSinglePlayer == false) {
 				if(anim.GetBool("Roll") == false) {
 						Fall();
 				}
 		}
 	
-		if (cold.tag == "startPoint") {
-				playerRestore = cold.transform.position;
+		if (col.tag == "startPoint") {
+				playerRestore = col.transform.position;
 				playerRestore2 = myplayer.transform.position;
 				// The lane to restore comes from the start point's x: above 1 is right, between -1
 				// and 1 is centre, below -1 is left. An x of exactly 1 or -1 leaves the index
 				// unchanged.
-				if (cold.transform.position.x > 1) {
+				if (col.transform.position.x > 1) {
 						restoreIndex = 2;
-				} else if (cold.transform.position.x < 1 && cold.transform.position.x > -1) {
+				} else if (col.transform.position.x < 1 && col.transform.position.x > -1) {
 						restoreIndex = 1;
-				} else if (cold.transform.position.x < -1) {
+				} else if (col.transform.position.x < -1) {
 						restoreIndex = 0;
 				}
 		}

@@ -35,8 +35,8 @@ public class SmoothFollowCs : MonoBehaviour
     public bool runOnballs;
     public bool onTop;
     Vector3 requiredPos;
-    bool tempBool;
-    float tempTval;
+    bool airHeightSet;
+    float airHeight;
     
 	void Start () {
         if (PlyerMStright.playerStraight)
@@ -93,7 +93,7 @@ public class SmoothFollowCs : MonoBehaviour
 
                     if (PlyerMStright.playerStraight.isGround && (!PlyerMStright.boosterEnabled))
                     {
-                        tempBool = false;
+                        airHeightSet = false;
                         requiredPos = Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y + 0.01f, wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
                     }
                     else if (PlyerMStright.boosterEnabled)
@@ -103,12 +103,12 @@ public class SmoothFollowCs : MonoBehaviour
 
                     else
                     {
-                        if (!tempBool)
+                        if (!airHeightSet)
                         {
-                            tempTval = transform.position.y + 0.01f;
-                            tempBool = true;
+                            airHeight = transform.position.y + 0.01f;
+                            airHeightSet = true;
                         }
-                        requiredPos = Vector3.Lerp(transform.position, new Vector3(transform.position.x, tempTval, wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
+                        requiredPos = Vector3.Lerp(transform.position, new Vector3(transform.position.x, airHeight, wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
                     }
 
                     // Last frame's value is kept here so the stall check below can compare

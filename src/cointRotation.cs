@@ -41,8 +41,8 @@ public class cointRotation : MonoBehaviour {
 	void OnEnabled() {
 	}
 	
-	void OnTriggerEnter(Collider cold) {
-		if(cold.tag == "Player"){
+	void OnTriggerEnter(Collider col) {
+		if(col.tag == "Player"){
 			// Puts the coin back at its spawn position on pickup, so that when the set is restored
 			// it does not appear where the magnet left it.
 			transform.localPosition = oldPos;

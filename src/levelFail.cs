@@ -166,7 +166,7 @@ public class levelFail : MonoBehaviour
 	int []arr2;
 	
 	
-	bool tempBool;
+	bool scoresSaved;
 
 	public GUIStyle replayStyle;
 	public GUIStyle menuStyle;
@@ -189,9 +189,9 @@ public class levelFail : MonoBehaviour
 		
 
 
-		// tempBool makes this block run once per screen, since OnGUI runs several times a frame. A
+		// scoresSaved makes this block run once per screen, since OnGUI runs several times a frame. A
 		// second pass would add the run's coins again.
-		if(PlyerMStright.playerStraight.StopRun && !tempBool)
+		if(PlyerMStright.playerStraight.StopRun && !scoresSaved)
 		{
 			TotalCoins = PlayerPrefs.GetInt(GameEnums.Coins) + Gui_PlayArea.gui.Coins;
 			PlayerPrefs.SetInt(GameEnums.Coins,TotalCoins);
@@ -225,7 +225,7 @@ public class levelFail : MonoBehaviour
 			if(BestDistance>5000)
 				PlayGameServices.unlockAchievement(GSConfig.ACH_5,true);
 			
-			tempBool=true;
+			scoresSaved=true;
 		}
 		
 	}

@@ -2,33 +2,33 @@ using UnityEngine;
 
 public class mute : MonoBehaviour
 {
-	public static bool mute1 = false;
+	public static bool isMuted = false;
 	public Sprite muteTex;
 	public Sprite unMuteTex;
 	void Awake ()
 	{
 		
 		// The flag is stored as bool text. When nothing is saved, "false" means sound on.
-		mute1 = bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
+		isMuted = bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
 		SetMuteTexture();
-		Debug.Log(message:"SetMuteTexture "+mute1);
+		Debug.Log(message:"SetMuteTexture "+isMuted);
 	}
 	
 	private void OnMouseDown()
 	{
-		mute1 = !mute1;
+		isMuted = !isMuted;
 		
-		PlayerPrefs.SetString(GameEnums.isMuted,mute1.ToString());
+		PlayerPrefs.SetString(GameEnums.isMuted,isMuted.ToString());
 		
 		SetMuteTexture();
 	}
 	
 	/// <summary>
-	/// Sets both audio managers as well, keeping them in step with mute1 on start and on every
+	/// Sets both audio managers as well, keeping them in step with isMuted on start and on every
 	/// toggle.
 	/// </summary>
 	private void SetMuteTexture(){
-        if (mute1)
+        if (isMuted)
         {
             transform.GetComponent<SpriteRenderer>().sprite = muteTex;
            
@@ -37,8 +37,8 @@ public class mute : MonoBehaviour
          
 		}
 		
-		SoundManager.Instance.IsMute = mute1;
-		BGSoundManager.Instance.IsMute = mute1;
+		SoundManager.Instance.IsMute = isMuted;
+		BGSoundManager.Instance.IsMute = isMuted;
 	
 	}
 	

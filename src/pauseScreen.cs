@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Pause overlay. Sound effects are muted while it is enabled and set back from mute.mute1 when it
+/// Pause overlay. Sound effects are muted while it is enabled and set back from mute.isMuted when it
 /// is disabled.
 /// </summary>
 public class pauseScreen : MonoBehaviour {
@@ -67,7 +67,7 @@ public class pauseScreen : MonoBehaviour {
 	{
 		titleBase.GetComponent<Animator>().speed = 1.0f;
 		print ("OnDisable "+ AudioListener.volume);
-		SoundManager.Instance.IsMute = mute.mute1;
+		SoundManager.Instance.IsMute = mute.isMuted;
 	}
 	
 	// Update is called once per frame
@@ -109,13 +109,13 @@ public class pauseScreen : MonoBehaviour {
 	}
 	
 	void contineGame(){
-		// SetActive(false) runs OnDisable at once, so SoundManager takes mute1's value; mute1 then
+		// SetActive(false) runs OnDisable at once, so SoundManager takes isMuted's value; isMuted then
 		// stays as the player saved it.
 		this.gameObject.SetActive(false);
 		Time.timeScale = 1;
 		Gui_PlayArea.gamePause = false;
-		if(mute.mute1){
-			mute.mute1=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
+		if(mute.isMuted){
+			mute.isMuted=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
 		}
 	}
 
@@ -129,8 +129,8 @@ public class pauseScreen : MonoBehaviour {
 		MironoMultiManager.MyGameState = MironoMultiManager.GameState.EntryCameraAnimationSetup;
 		Application.LoadLevel(Application.loadedLevelName);
 		
-		if(mute.mute1){
-			mute.mute1=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
+		if(mute.isMuted){
+			mute.isMuted=bool.Parse (PlayerPrefs.GetString (GameEnums.isMuted, "false"));
 		}
 	}
 }

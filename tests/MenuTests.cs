@@ -94,7 +94,7 @@ public class MenuTests
 		Fresh.Start();
 		PlayerPrefs.SetString("isMuted", "True");
 		Engine.Run(0.5f);
-		Assert.True(mute.mute1);
+		Assert.True(mute.isMuted);
 		Assert.Equal("muteTex", GameObject.Find("mute").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(SoundManager.Instance.IsMute && BGSoundManager.Instance.IsMute);
 		Assert.True(GameObject.Find("MenuPage").audio.mute);

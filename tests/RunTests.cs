@@ -222,7 +222,7 @@ public class RunTests
 		Engine.Load("Game_Single");
 		Engine.Run(2.2f);
 		for (int i = 0; i < 2; i++) { Do("tap pause"); Do("tap closebutton"); }
-		Assert.True(mute.mute1 && SoundManager.Instance.IsMute);
+		Assert.True(mute.isMuted && SoundManager.Instance.IsMute);
 		Assert.Empty(Engine.Errors);
 	}
 
